@@ -1,4 +1,3 @@
-using Bt.SysLib;
 using System;
 using System.Runtime.InteropServices;
 
@@ -119,7 +118,7 @@ namespace Bt.SysLib
 		//Vibrator
 		public static int btVibrator(int on, LibDef.BT_VIBRATOR_PARAM param)
 		{
-		 int ret = 0;
+			int ret = 0;
 			LibDef.BT_VIBRATOR_PARAM dat = new LibDef.BT_VIBRATOR_PARAM();
 
 			//Structure Convert
