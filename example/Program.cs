@@ -2,7 +2,7 @@ using Bt;
 using Bt.SysLib;
 using System;
 
-//Calls every job of Device once and prints what it returns
+//Calls every method of Device once and prints what it returns
 class Program
 {
 	static void Main()

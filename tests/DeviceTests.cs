@@ -3,7 +3,7 @@ using Bt.SysLib;
 using System.Runtime.InteropServices;
 using Xunit;
 
-//One test a job of Device, on the stand-in of btSysLib.dll
+//Tests of each part of Device, on the stand-in of btSysLib.dll
 public class DeviceTests
 {
 	//The stand-in reads its sensors with the native getenv
